@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-// The start: the engine's part
 public class Program {
 	public static void BuildScene(){
 		new GameObject().AddComponent<Service>().bannerLevels = new int[]{1, 2};

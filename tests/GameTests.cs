@@ -48,8 +48,7 @@ public class GameTests {
 
 	[Fact]
 	public void PSavesNumberedPngs(){
-		Directory.CreateDirectory("Screenshots");
-		Array.ForEach(Directory.GetFiles("Screenshots"), File.Delete);
+		if(Directory.Exists("Screenshots")) Directory.Delete("Screenshots", true);
 		Program.Play("key p");
 		Program.Play("key p");
 		foreach(string n in new[]{"1", "2"})

@@ -79,7 +79,7 @@ public class Service : MonoBehaviour {
         if(www.error != null && www.error.ToString() != string.Empty){
             Debug.Log(www.error.ToString());
         }else{
-            adLevel = int.Parse(www.text);
+            int.TryParse(www.text, out adLevel);
         }
     }
 

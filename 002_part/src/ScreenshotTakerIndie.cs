@@ -36,8 +36,10 @@ public class ScreenshotTakerIndie : MonoBehaviour {
 					currentImageNumber + ".png Saved"
 		);
 		if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor) {
+			Directory.CreateDirectory(Application.dataPath + "/Screenshots");
 			File.WriteAllBytes(Application.dataPath + "/Screenshots/" + resWidth.ToString() + "x" + resHeight.ToString() + "_level_-" + Application.loadedLevel + "-"+ System.DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss")+".png", bytes);
 		} else {
+			Directory.CreateDirectory(Application.dataPath + "/../Screenshots");
 			File.WriteAllBytes(Application.dataPath + "/../Screenshots/" + resWidth.ToString() + "x" + resHeight.ToString() + "_level_-" + Application.loadedLevel + "-"+ currentImageNumber + ".png", bytes);
 		}
 		currentImageNumber++;
