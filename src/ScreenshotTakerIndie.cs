@@ -23,13 +23,11 @@ public class ScreenshotTakerIndie : MonoBehaviour {
 	public virtual IEnumerator TakeScreenShot(){
 		int resWidth = Screen.width;
 		int resHeight =  Screen.height;
-		Texture2D screenShot = null;
-		screenShot = new Texture2D(resWidth, resHeight, TextureFormat.RGB24, false);
+		Texture2D screenShot = new Texture2D(resWidth, resHeight, TextureFormat.RGB24, false);
 		yield return new WaitForEndOfFrame();
 		screenShot.ReadPixels(new Rect(0, 0, resWidth, resHeight), 0, 0, false);
 		currentCamera.targetTexture = null;
-		byte[] bytes;
-		bytes = screenShot.EncodeToPNG();
+		byte[] bytes = screenShot.EncodeToPNG();
 		Debug.Log(resWidth.ToString() + "x" +
 					resHeight.ToString() + "_level_-" +
 					Application.loadedLevel + "-" +
