@@ -76,8 +76,8 @@ public class Service : MonoBehaviour {
         yield return www;
 
         // On error adLevel is unchanged, so the next scene load retries.
-        if(www.error != null && www.error.ToString() != string.Empty){
-            Debug.Log(www.error.ToString());
+        if(www.error != null && www.error != string.Empty){
+            Debug.Log(www.error);
         }else{
             int.TryParse(www.text, out adLevel);
         }
